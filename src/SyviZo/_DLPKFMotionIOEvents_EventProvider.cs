@@ -382,5 +382,41 @@ namespace SyviZo
                 Monitor.Exit(this);
             }
         }
+
+        event _DLPKFMotionIOEvents_GALDELIOMotionIO_EventTriggeredEventHandler _DLPKFMotionIOEvents_Event.GALDELIOMotionIO_EventTriggered
+        {
+            add { this.add_GALDELIOMotionIO_EventTriggered(value); }
+            remove { this.remove_GALDELIOMotionIO_EventTriggered(value); }
+        }
+
+        event _DLPKFMotionIOEvents_GALDELIOMotionIO_TransactionFinishedEventHandler _DLPKFMotionIOEvents_Event.GALDELIOMotionIO_TransactionFinished
+        {
+            add { this.add_GALDELIOMotionIO_TransactionFinished(value); }
+            remove { this.remove_GALDELIOMotionIO_TransactionFinished(value); }
+        }
+
+        event _DLPKFMotionIOEvents_GALDELIOMotionIO_ItemValueChangedEventHandler _DLPKFMotionIOEvents_Event.GALDELIOMotionIO_ItemValueChanged
+        {
+            add { this.add_GALDELIOMotionIO_ItemValueChanged(value); }
+            remove { this.remove_GALDELIOMotionIO_ItemValueChanged(value); }
+        }
+
+        event _DLPKFMotionIOEvents_GALDELIOMotionIO_PositionChangingEventHandler _DLPKFMotionIOEvents_Event.GALDELIOMotionIO_PositionChanging
+        {
+            add { this.add_GALDELIOMotionIO_PositionChanging(value); }
+            remove { this.remove_GALDELIOMotionIO_PositionChanging(value); }
+        }
+
+        event _DLPKFMotionIOEvents_GALDELIOMotionIO_PositionChangedEventHandler _DLPKFMotionIOEvents_Event.GALDELIOMotionIO_PositionChanged
+        {
+            add { this.add_GALDELIOMotionIO_PositionChanged(value); }
+            remove { this.remove_GALDELIOMotionIO_PositionChanged(value); }
+        }
+
+        event _DLPKFMotionIOEvents_GALDELIOMotionIO_InlineProcessControlFinishedEventHandler _DLPKFMotionIOEvents_Event.GALDELIOMotionIO_InlineProcessControlFinished
+        {
+            add { this.add_GALDELIOMotionIO_InlineProcessControlFinished(value); }
+            remove { this.remove_GALDELIOMotionIO_InlineProcessControlFinished(value); }
+        }
     }
 }

@@ -1,0 +1,15 @@
+using System.Runtime.InteropServices;
+
+namespace SyviZo
+{
+	[ComEventInterface(typeof(_DLPKFMotionIOEvents), typeof(_DLPKFMotionIOEvents_EventProvider))]
+	public interface _DLPKFMotionIOEvents_Event
+	{
+		event _DLPKFMotionIOEvents_GALDELIOMotionIO_EventTriggeredEventHandler GALDELIOMotionIO_EventTriggered;
+		event _DLPKFMotionIOEvents_GALDELIOMotionIO_TransactionFinishedEventHandler GALDELIOMotionIO_TransactionFinished;
+		event _DLPKFMotionIOEvents_GALDELIOMotionIO_ItemValueChangedEventHandler GALDELIOMotionIO_ItemValueChanged;
+		event _DLPKFMotionIOEvents_GALDELIOMotionIO_PositionChangingEventHandler GALDELIOMotionIO_PositionChanging;
+		event _DLPKFMotionIOEvents_GALDELIOMotionIO_PositionChangedEventHandler GALDELIOMotionIO_PositionChanged;
+		event _DLPKFMotionIOEvents_GALDELIOMotionIO_InlineProcessControlFinishedEventHandler GALDELIOMotionIO_InlineProcessControlFinished;
+	}
+}
