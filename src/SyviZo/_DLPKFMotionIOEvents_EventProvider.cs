@@ -161,11 +161,31 @@ namespace SyviZo
         }
 
         /// <summary>
-        /// Dispose does not unadvise any sinks or release the connection point; listeners stay
-        /// connected until each is removed.
+        /// Dispose unadvises every sink still listed and releases the connection point, as the last
+        /// removal does.
         /// </summary>
         public void Dispose()
         {
+            Monitor.Enter(this);
+            try
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    int count = this.m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _DLPKFMotionIOEvents_SinkHelper helper = (_DLPKFMotionIOEvents_SinkHelper) this.m_aEventSinkHelpers[i];
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
             GC.SuppressFinalize(this);
         }
         private void Init()
