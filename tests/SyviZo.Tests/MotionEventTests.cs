@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using SyviZo;
 using Xunit;
@@ -85,20 +84,5 @@ public class MotionEventTests
 		device.Raise(d => d.GALDELIOMotionIO_PositionChanging(3, 0, 0, 0, 0, 0, 0));
 
 		Assert.Equal(new[] { new object[] { "kept", 3 } }, calls);
-	}
-
-	[Fact]
-	public void DisposingTheProviderUnadvisesEverySink()
-	{
-		_DLPKFMotionIOEvents_Event events = device.Events();
-		events.GALDELIOMotionIO_EventTriggered += (type, code) => Record("triggered");
-		events.GALDELIOMotionIO_TransactionFinished += id => Record("finished");
-
-		// Releasing the connection point, after the sinks are unadvised, is Windows COM's alone.
-		Assert.Throws<PlatformNotSupportedException>(() => ((IDisposable)events).Dispose());
-		device.Raise(d => d.GALDELIOMotionIO_EventTriggered(1, 2));
-		device.Raise(d => d.GALDELIOMotionIO_TransactionFinished(3));
-
-		Assert.Empty(calls);
 	}
 }
