@@ -45,51 +45,51 @@ namespace SyviZo
         /// Every callback ignores the event when its delegate field is null, which is the case for
         /// the five kinds this sink was not created for.
         /// </summary>
-        public void GALDELIOMotionIO_EventTriggered(int Channel, int nEvent)
+        public void GALDELIOMotionIO_EventTriggered(int lEventType, int lEventCode)
         {
             if (this.m_GALDELIOMotionIO_EventTriggeredDelegate != null)
             {
-                this.m_GALDELIOMotionIO_EventTriggeredDelegate(Channel, nEvent);
+                this.m_GALDELIOMotionIO_EventTriggeredDelegate(lEventType, lEventCode);
             }
         }
 
-        public void GALDELIOMotionIO_InlineProcessControlFinished(int Channel, int State)
+        public void GALDELIOMotionIO_InlineProcessControlFinished(int lPadId, int lResult)
         {
             if (this.m_GALDELIOMotionIO_InlineProcessControlFinishedDelegate != null)
             {
-                this.m_GALDELIOMotionIO_InlineProcessControlFinishedDelegate(Channel, State);
+                this.m_GALDELIOMotionIO_InlineProcessControlFinishedDelegate(lPadId, lResult);
             }
         }
 
-        public void GALDELIOMotionIO_ItemValueChanged(int Item, double dValue)
+        public void GALDELIOMotionIO_ItemValueChanged(int lItemID, double fNewValue)
         {
             if (this.m_GALDELIOMotionIO_ItemValueChangedDelegate != null)
             {
-                this.m_GALDELIOMotionIO_ItemValueChangedDelegate(Item, dValue);
+                this.m_GALDELIOMotionIO_ItemValueChangedDelegate(lItemID, fNewValue);
             }
         }
 
-        public void GALDELIOMotionIO_PositionChanged(int Axis, double wx, double wy, double wz, double x, double y, double z)
+        public void GALDELIOMotionIO_PositionChanged(int lPositionMask, double fX, double fY, double fZ, double fZ1, double fZ2, double fZ3)
         {
             if (this.m_GALDELIOMotionIO_PositionChangedDelegate != null)
             {
-                this.m_GALDELIOMotionIO_PositionChangedDelegate(Axis, wx, wy, wz, x, y, z);
+                this.m_GALDELIOMotionIO_PositionChangedDelegate(lPositionMask, fX, fY, fZ, fZ1, fZ2, fZ3);
             }
         }
 
-        public void GALDELIOMotionIO_PositionChanging(int Axis, double wx, double wy, double wz, double x, double y, double z)
+        public void GALDELIOMotionIO_PositionChanging(int lPositionMask, double fX, double fY, double fZ, double fZ1, double fZ2, double fZ3)
         {
             if (this.m_GALDELIOMotionIO_PositionChangingDelegate != null)
             {
-                this.m_GALDELIOMotionIO_PositionChangingDelegate(Axis, wx, wy, wz, x, y, z);
+                this.m_GALDELIOMotionIO_PositionChangingDelegate(lPositionMask, fX, fY, fZ, fZ1, fZ2, fZ3);
             }
         }
 
-        public void GALDELIOMotionIO_TransactionFinished(uint Transaction)
+        public void GALDELIOMotionIO_TransactionFinished(uint ulTransactionId)
         {
             if (this.m_GALDELIOMotionIO_TransactionFinishedDelegate != null)
             {
-                this.m_GALDELIOMotionIO_TransactionFinishedDelegate(Transaction);
+                this.m_GALDELIOMotionIO_TransactionFinishedDelegate(ulTransactionId);
             }
         }
 
