@@ -2,7 +2,6 @@ namespace SyviZo
 {
     using System;
     using System.Collections;
-    using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     using System.Runtime.InteropServices.ComTypes;
     using System.Threading;
@@ -15,7 +14,7 @@ namespace SyviZo
     {
         private IConnectionPointContainer m_ConnectionPointContainer;
         private ArrayList m_aEventSinkHelpers;
-        private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+        private IConnectionPoint m_ConnectionPoint;
 
         public _DLPKFMotionIOEvents_EventProvider(object pContainer)
         {
@@ -35,14 +34,12 @@ namespace SyviZo
                 {
                     this.Init();
                 }
-                _DLPKFMotionIOEvents_SinkHelper obj2 = new _DLPKFMotionIOEvents_SinkHelper();
-                int pdwCookie = 0;
+                _DLPKFMotionIOEvents_SinkHelper helper = new _DLPKFMotionIOEvents_SinkHelper();
                 // Advise runs before the delegate is stored, so if it throws, nothing is added to
                 // the list.
-                this.m_ConnectionPoint.Advise(obj2, out pdwCookie);
-                obj2.m_dwCookie = pdwCookie;
-                obj2.m_GALDELIOMotionIO_EventTriggeredDelegate = aDelegate;
-                this.m_aEventSinkHelpers.Add(obj2);
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
+                helper.m_GALDELIOMotionIO_EventTriggeredDelegate = aDelegate;
+                this.m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -59,12 +56,10 @@ namespace SyviZo
                 {
                     this.Init();
                 }
-                _DLPKFMotionIOEvents_SinkHelper obj2 = new _DLPKFMotionIOEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(obj2, out pdwCookie);
-                obj2.m_dwCookie = pdwCookie;
-                obj2.m_GALDELIOMotionIO_InlineProcessControlFinishedDelegate = aDelegate;
-                this.m_aEventSinkHelpers.Add(obj2);
+                _DLPKFMotionIOEvents_SinkHelper helper = new _DLPKFMotionIOEvents_SinkHelper();
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
+                helper.m_GALDELIOMotionIO_InlineProcessControlFinishedDelegate = aDelegate;
+                this.m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -81,12 +76,10 @@ namespace SyviZo
                 {
                     this.Init();
                 }
-                _DLPKFMotionIOEvents_SinkHelper obj2 = new _DLPKFMotionIOEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(obj2, out pdwCookie);
-                obj2.m_dwCookie = pdwCookie;
-                obj2.m_GALDELIOMotionIO_ItemValueChangedDelegate = aDelegate;
-                this.m_aEventSinkHelpers.Add(obj2);
+                _DLPKFMotionIOEvents_SinkHelper helper = new _DLPKFMotionIOEvents_SinkHelper();
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
+                helper.m_GALDELIOMotionIO_ItemValueChangedDelegate = aDelegate;
+                this.m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -103,12 +96,10 @@ namespace SyviZo
                 {
                     this.Init();
                 }
-                _DLPKFMotionIOEvents_SinkHelper obj2 = new _DLPKFMotionIOEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(obj2, out pdwCookie);
-                obj2.m_dwCookie = pdwCookie;
-                obj2.m_GALDELIOMotionIO_PositionChangedDelegate = aDelegate;
-                this.m_aEventSinkHelpers.Add(obj2);
+                _DLPKFMotionIOEvents_SinkHelper helper = new _DLPKFMotionIOEvents_SinkHelper();
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
+                helper.m_GALDELIOMotionIO_PositionChangedDelegate = aDelegate;
+                this.m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -125,12 +116,10 @@ namespace SyviZo
                 {
                     this.Init();
                 }
-                _DLPKFMotionIOEvents_SinkHelper obj2 = new _DLPKFMotionIOEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(obj2, out pdwCookie);
-                obj2.m_dwCookie = pdwCookie;
-                obj2.m_GALDELIOMotionIO_PositionChangingDelegate = aDelegate;
-                this.m_aEventSinkHelpers.Add(obj2);
+                _DLPKFMotionIOEvents_SinkHelper helper = new _DLPKFMotionIOEvents_SinkHelper();
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
+                helper.m_GALDELIOMotionIO_PositionChangingDelegate = aDelegate;
+                this.m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -147,12 +136,10 @@ namespace SyviZo
                 {
                     this.Init();
                 }
-                _DLPKFMotionIOEvents_SinkHelper obj2 = new _DLPKFMotionIOEvents_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(obj2, out pdwCookie);
-                obj2.m_dwCookie = pdwCookie;
-                obj2.m_GALDELIOMotionIO_TransactionFinishedDelegate = aDelegate;
-                this.m_aEventSinkHelpers.Add(obj2);
+                _DLPKFMotionIOEvents_SinkHelper helper = new _DLPKFMotionIOEvents_SinkHelper();
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
+                helper.m_GALDELIOMotionIO_TransactionFinishedDelegate = aDelegate;
+                this.m_aEventSinkHelpers.Add(helper);
             }
             finally
             {
@@ -190,12 +177,10 @@ namespace SyviZo
         }
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint pp;
-            Guid riid = new Guid(new byte[] { 0x15, 13, 0xc5, 0x25, 0xff, 0x80, 0x77, 0x4c, 0x8a, 0x43, 0xa1, 0x45, 0x3b, 0x51, 0x2a, 0x59 });
+            Guid riid = typeof(_DLPKFMotionIOEvents).GUID;
             // The container must expose the event interface with this ID, or the connection point
             // stays null and the Advise call after Init throws.
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pp);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pp;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out this.m_ConnectionPoint);
             // The helper list is created only here, together with the connection point, and both
             // are cleared together on the last removal.
             this.m_aEventSinkHelpers = new ArrayList();
