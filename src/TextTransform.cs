@@ -19,15 +19,13 @@ class TextTransform
 		{
 			text += (char)(255 - (byte)value[i]);
 		}
-		string result = text;
-		return result;
+		return text;
 	}
 	internal static string DecodeBase64(string value)
 	{
 		byte[] bytes = Convert.FromBase64String(value);
 		// The decoded bytes are read as UTF-16 little endian, two bytes per char.
-		string result = Encoding.Unicode.GetString(bytes, 0, bytes.Length);
-		return result;
+		return Encoding.Unicode.GetString(bytes, 0, bytes.Length);
 	}
 	internal static int GetCode()
 	{
@@ -35,7 +33,7 @@ class TextTransform
 	}
 	internal static object GetPlaceholder()
 	{
-		return (object)null;
+		return null;
 	}
 	internal static void Reset()
 	{
